@@ -24,7 +24,7 @@ public class GameManagerScript : MonoBehaviour
         // The time scale is restored on load in case an earlier pause left it at zero.
         Time.timeScale = 1f;
         checkfollow = false;
-        checkenemy = true;
+        checkenemy = false;
         starttimer = 7f;
         speedchangetimer = 10f;
         trainspeed = 8f;

@@ -210,16 +210,15 @@ public class LevelSelection : MonoBehaviour {
 		}
 		}
 	public void backdown(){
-		// Pressed size is 275x83. backup shrinks only bcks back, to 267x75, and leaves bckt and
-		// bckv at the pressed size.
+		// Pressed size is 275x83. backup restores all three to 267x75.
 		bcks.rectTransform.sizeDelta = new Vector2 (275,83);
 		bckt.rectTransform.sizeDelta = new Vector2 (275,83);
 		bckv.rectTransform.sizeDelta = new Vector2 (275,83);
 	}
 	public void backup(){
 		bcks.rectTransform.sizeDelta = new Vector2 (267,75);
-		bckt.rectTransform.sizeDelta = new Vector2 (275,83);
-		bckv.rectTransform.sizeDelta = new Vector2 (275,83);
+		bckt.rectTransform.sizeDelta = new Vector2 (267,75);
+		bckv.rectTransform.sizeDelta = new Vector2 (267,75);
 		shipimg.gameObject.SetActive (true);
 		trainimg.gameObject.SetActive (true);
 		jeepimg.gameObject.SetActive (true);

@@ -101,6 +101,7 @@ public class MainMenuScript : MonoBehaviour {
 	public void noout()
 	{
 		noimg.rectTransform.sizeDelta = new Vector2 (230, 230);
+		isquite = false;
 		
 		exitpanel.SetActive (false);
 		yesimg.gameObject.SetActive(false);
@@ -108,6 +109,9 @@ public class MainMenuScript : MonoBehaviour {
 		playimg.gameObject.SetActive (true);
 		rateus.gameObject.SetActive (true);
 		more.gameObject.SetActive (true);
+		soundon.gameObject.SetActive (true);
+		soundoff.gameObject.SetActive (false);
+		main.Play ();
 	}
 	public void morein()
 	{
