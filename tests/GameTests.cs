@@ -138,7 +138,10 @@ public class GameTests
         Assert.False(Shown("trainpanel"));
         Assert.True(Shown("trainimg"));
         Assert.All(new[] { "bcks", "bckt", "bckv" }, back =>
-            Assert.Equal((267f, 75f), (Obj(back).GetComponent<Image>().rectTransform.sizeDelta.x, Obj(back).GetComponent<Image>().rectTransform.sizeDelta.y)));
+        {
+            var size = Obj(back).GetComponent<Image>().rectTransform.sizeDelta;
+            Assert.Equal((267f, 75f), (size.x, size.y));
+        });
 
         Click("shipdown", "shipup");
         Key(KeyCode.Escape);

@@ -35,6 +35,7 @@ namespace UnityEngine
             }
             destroying.Clear();
             keys.Clear();
+            started.Clear();
             Application.loadedLevel = index;
             Application.loadedLevelName = name;
             Debug.Log("Loaded scene " + index + ": " + name);
