@@ -68,8 +68,12 @@ public class EnemyBehaviour : MonoBehaviour
                     {
                         muzzleflash.SetActive(true);
                     }
-                    EgunSound.GetComponent<AudioSource>().Play();
-                    enemaud.Play();
+                    if (checkenumsound == false)
+                    {
+                        EgunSound.GetComponent<AudioSource>().Play();
+                        enemaud.Play();
+                        checkenumsound = true;
+                    }
                 }
                 // This window is 0.08 seconds wide, so at a 0.02 second fixed step it spawns about
                 // four bullets per cycle.
@@ -95,6 +99,7 @@ public class EnemyBehaviour : MonoBehaviour
                     bulletshoot = 6f;
                     EgunSound.GetComponent<AudioSource>().Stop();
                     enemaud.Stop();
+                    checkenumsound = false;
                 }
             }
         }

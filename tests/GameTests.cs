@@ -215,6 +215,7 @@ public class GameTests
         Assert.Equal(1, Vector3.Dot(enemy.transform.forward, (Pos("Player") - enemy.transform.position).normalized), 3);
         Assert.Equal("Fire_squat", animation.playing);
         Assert.True(Shown("muzzleflash") && sound.isPlaying);
+        Assert.Equal(0.5, sound.time, 1);
 
         Scenes.Run(2);
         Assert.DoesNotContain(bullet, Engine.objects);
@@ -223,6 +224,7 @@ public class GameTests
 
         Scenes.Run(4);
         Assert.Equal("Fire_squat", animation.playing);
+        Assert.True(sound.isPlaying);
     }
 
     [Fact]

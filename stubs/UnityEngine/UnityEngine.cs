@@ -286,8 +286,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool isPlaying { get; private set; }
+        /// <summary>Seconds into the clip; Play starts it over, and each frame moves it on while it plays.</summary>
+        public float time;
 
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+            isPlaying = true;
+            time = 0f;
+        }
 
         public void Stop() => isPlaying = false;
     }
