@@ -18,13 +18,13 @@ public class GroundController : MonoBehaviour {
     /// The new room's centre is placed half its floor depth beyond the furthest end, so the two
     /// edges meet. For example, an end at 100 and a depth of 40 give a centre at 120.
     /// </summary>
-    void AddRoom(float farhtestRoomEndX) {
+    void AddRoom(float farthestRoomEndX) {
     int randomRoomIndex = Random.Range(0, availableRooms.Length);
     GameObject room = (GameObject)Instantiate(availableRooms[randomRoomIndex]);
     
     float roomWidth = room.transform.FindChild("floor").localScale.z;
 
-        float roomCenter = farhtestRoomEndX + roomWidth * 0.5f;
+        float roomCenter = farthestRoomEndX + roomWidth * 0.5f;
         room.transform.position = new Vector3(0, 0, roomCenter);
         currentRooms.Add(room);
 } 
@@ -37,7 +37,7 @@ public class GroundController : MonoBehaviour {
         float playerX = transform.position.z;
         float removeRoomX = playerX - screenWidthInPoints;
         float addRoomX = playerX + screenWidthInPoints;
-        float farhtestRoomEndX = 0;
+        float farthestRoomEndX = 0;
 
         foreach (var room in currentRooms) {
         float roomWidth = room.transform.FindChild("floor").localScale.z;
@@ -52,7 +52,7 @@ public class GroundController : MonoBehaviour {
                 roomsToRemove.Add(room);
             }
 
-            farhtestRoomEndX = Mathf.Max(farhtestRoomEndX, roomEndX); 
+            farthestRoomEndX = Mathf.Max(farthestRoomEndX, roomEndX); 
 
     }
         // Removal happens after the loop because the list cannot change while it is being
@@ -63,7 +63,7 @@ public class GroundController : MonoBehaviour {
         }
 
         if (addRooms) {
-            AddRoom(farhtestRoomEndX);
+            AddRoom(farthestRoomEndX);
         }
     }
 
