@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Menu screen. Each Escape press flips isquite, which swaps the main buttons for the exit panel or
+/// Menu screen. Each Escape press flips isquit, which swaps the main buttons for the exit panel or
 /// back.
 /// </summary>
 public class MainMenuScript : MonoBehaviour {
@@ -14,7 +14,7 @@ public class MainMenuScript : MonoBehaviour {
 	public Image soundon;
 	public Image soundoff;
 	public GameObject exitpanel;
-	bool isquite;
+	bool isquit;
 	bool ismute;
 	public AudioSource main;
 	
@@ -32,8 +32,8 @@ public class MainMenuScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The else keeps one Escape press from opening and closing the panel in the same frame.
-		if (Input.GetKeyDown (KeyCode.Escape) && isquite == false) {
-			isquite = true;
+		if (Input.GetKeyDown (KeyCode.Escape) && isquit == false) {
+			isquit = true;
 
 			playimg.gameObject.SetActive (false);
 			rateus.gameObject.SetActive (false);
@@ -48,8 +48,8 @@ public class MainMenuScript : MonoBehaviour {
 			// Music stops while the exit panel shows and restarts when Escape closes it.
 			main.Stop ();
 		}
-		else if (Input.GetKeyDown (KeyCode.Escape) && isquite == true) {
-			isquite = false;
+		else if (Input.GetKeyDown (KeyCode.Escape) && isquit == true) {
+			isquit = false;
 			
 			playimg.gameObject.SetActive (true);
 			rateus.gameObject.SetActive (true);
@@ -101,7 +101,7 @@ public class MainMenuScript : MonoBehaviour {
 	public void noout()
 	{
 		noimg.rectTransform.sizeDelta = new Vector2 (230, 230);
-		isquite = false;
+		isquit = false;
 		
 		exitpanel.SetActive (false);
 		yesimg.gameObject.SetActive(false);
