@@ -8,12 +8,12 @@ public class EnemyBehaviour : MonoBehaviour
     GameObject PlayerHeli;
     GameObject Instbullet;
     GameObject bullet;
-    Animation mine;
+    Animation enemyanim;
     public bool enemydead;
     public GameObject muzzleflash;
     public AudioSource enemaud;
     int checkanim;
-    bool checkenumsound;
+    bool checkenemysound;
     AudioSource EgunSound;
     float bulletshoot = 4f;
     private Transform _transform;
@@ -27,13 +27,13 @@ public class EnemyBehaviour : MonoBehaviour
         PlayerHeli = GameObject.Find("Player");
         Instbullet = GameObject.Find("Inst");
         bullet = GameObject.Find("Bul");
-        mine = GetComponent<Animation>();
+        enemyanim = GetComponent<Animation>();
         if (muzzleflash)
         {
             muzzleflash.SetActive(false);
         }
         enemaud = GetComponent<AudioSource>();
-        checkenumsound = false;
+        checkenemysound = false;
         EgunSound = GetComponent<AudioSource>();
         _transform = transform;
 	}
@@ -62,17 +62,17 @@ public class EnemyBehaviour : MonoBehaviour
                 // between 2 and 1 seconds.
                 if (bulletshoot <= 2f && bulletshoot >= 1f)
                 {
-                    mine.Play("Fire_squat");
+                    enemyanim.Play("Fire_squat");
                     checkanim = 1;
                     if (muzzleflash)
                     {
                         muzzleflash.SetActive(true);
                     }
-                    if (checkenumsound == false)
+                    if (checkenemysound == false)
                     {
                         EgunSound.GetComponent<AudioSource>().Play();
                         enemaud.Play();
-                        checkenumsound = true;
+                        checkenemysound = true;
                     }
                 }
                 // This window is 0.08 seconds wide, so at a 0.02 second fixed step it spawns about
@@ -93,13 +93,13 @@ public class EnemyBehaviour : MonoBehaviour
                     {
                         muzzleflash.SetActive(false);
                     }
-                    mine.Play("IDLE");
+                    enemyanim.Play("IDLE");
                     // Resetting to 6 rather than 4 means later cycles wait four seconds before
                     // firing again.
                     bulletshoot = 6f;
                     EgunSound.GetComponent<AudioSource>().Stop();
                     enemaud.Stop();
-                    checkenumsound = false;
+                    checkenemysound = false;
                 }
             }
         }
