@@ -93,11 +93,11 @@ public class GameManagerScript : MonoBehaviour
             {
                 PlayerHeli.transform.Translate(Vector3.forward * playerspeed * Time.deltaTime);
 
-                foreach (GameObject tr in Target2)
+                foreach (GameObject vehicle in Target2)
                 {
                     // Highway vehicles move backward while the player moves forward, which makes
                     // them close in at the combined speed.
-                    tr.transform.Translate(Vector3.back * trainspeed * Time.deltaTime);
+                    vehicle.transform.Translate(Vector3.back * trainspeed * Time.deltaTime);
                 }
             }
 
