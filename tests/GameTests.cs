@@ -8,7 +8,7 @@ using Xunit;
 // The engine's state is static, as Unity's is, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the example's own scenes, as the player drives them.</summary>
+/// <summary>Each feature through the example's own scenes, as the player drives them.</summary>
 public class GameTests
 {
     static GameObject Obj(string name) => Engine.objects.First(o => o.name == name);
