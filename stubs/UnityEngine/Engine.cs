@@ -43,15 +43,13 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>One step of Time.deltaTime: Start where due, FixedUpdate, Update, the playing
-        /// sounds, then the destroys and the scene load that fall due.</summary>
+        /// <summary>One step of Time.deltaTime: Start where due, FixedUpdate, Update, then the
+        /// destroys and the scene load that fall due.</summary>
         public static void Frame()
         {
             Run("Start");
             Run("FixedUpdate");
             Run("Update");
-            foreach (var sound in objects.SelectMany(o => o.components).OfType<AudioSource>().Where(s => s.isPlaying))
-                sound.time += Time.deltaTime;
             keys.Clear();
             Time.frameCount++;
             var due = destroying.Where(d => d.due <= Time.time + 0.001f).ToList();

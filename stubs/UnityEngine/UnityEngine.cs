@@ -285,14 +285,16 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        float startedAt;
+
         public bool isPlaying { get; private set; }
-        /// <summary>Seconds into the clip; Play starts it over, and each frame moves it on while it plays.</summary>
-        public float time;
+        /// <summary>Seconds into the clip since Play last started it over.</summary>
+        public float time => isPlaying ? Time.time - startedAt : 0f;
 
         public void Play()
         {
             isPlaying = true;
-            time = 0f;
+            startedAt = Time.time;
         }
 
         public void Stop() => isPlaying = false;
